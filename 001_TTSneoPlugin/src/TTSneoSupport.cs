@@ -103,7 +103,7 @@ namespace TTSneo.Plugin
 		/// <returns>VBControlクラスで情報を提供します。</returns>
 		public VBControl GetObj(string ObjName)
 		{
-			return new VBControl(GetSetInfo(e_gsi.オブジェクト,ObjName));
+			return new VBControl(vb6.VBInvoke(VBSupport.e_VBProperty.GetSetInfo,BindingFlags.InvokeMethod,ttsclass,new object[2]{vb6.GetEnum(e_gsi.オブジェクト),ObjName}));
 		}
 
 		/// <summary>
