@@ -36,7 +36,7 @@ namespace TTSneo.Tests
 			Assert.Equal("東京",pram["へ"]);
 			pram["へ"]="大阪";
 			Assert.Equal("大阪",pram["に"]);
-			Assert.Equal(1,pram.Count);
+			Assert.Single(pram);
 			Assert.True(pram.ContainsPram("に"));
 			Assert.False(pram.ContainsPram("を"));
 			Assert.Equal("言う",pram.動詞);

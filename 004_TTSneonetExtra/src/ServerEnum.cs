@@ -56,9 +56,11 @@ namespace TTSneo.netExtra
             IntPtr buffer = Marshal.AllocHGlobal(BUFFER_SIZE);
             try
             {
-                int count = -1, size = BUFFER_SIZE;
-                while (WNetEnumResource(handle, ref count, buffer, ref size) == 0)
+                while (true)
                 {
+                    int count = -1, size = BUFFER_SIZE;
+                    if (WNetEnumResource(handle, ref count, buffer, ref size) != 0)
+                        break;
                     for (int i = 0; i < count; i++)
                     {
                         NETRESOURCE nr = new NETRESOURCE();
@@ -68,8 +70,6 @@ namespace TTSneo.netExtra
                         if ((nr.dwUsage & RESOURCEUSAGE_CONTAINER) == RESOURCEUSAGE_CONTAINER)
                             Enumerate(scope, type, usage, displayType, nr);
                     }
-                    count = -1;
-                    size = BUFFER_SIZE;
                 }
             }
             finally
