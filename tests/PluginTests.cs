@@ -34,7 +34,7 @@ namespace TTSneo.Tests
 			foreach(object plugin in new object[]{new TorsaVex.TTSControlVB.PluginClass(),new TorsaVex.TTSLibraryCS.PluginClass()})
 			{
 				PramInfo pram=Host.Pram("命令");
-				pram.Add("に","こんにちは");
+				pram.Add("を","こんにちは");
 				Assert.Equal("こんにちは",Host.MessageText(()=>Host.Command(plugin,"命令").Invoke(plugin,new object[]{pram})));
 			}
 		}

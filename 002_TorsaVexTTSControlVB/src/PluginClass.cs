@@ -106,7 +106,7 @@ namespace TorsaVex.TTSControlVB
         [命令Attribute("命令"), 助詞Attribute("を"), 助詞Attribute("", true)]
         public void 命令(PramInfo pram)
         {
-            MessageBox.Show(Conversions.ToString(pram["へ"]));
+            MessageBox.Show(Conversions.ToString(pram["を"]));
         }
 
         private void MonthCalendar1_DateChanged(object sender, DateRangeEventArgs e)

@@ -21,7 +21,7 @@ namespace TorsaVex.TTSLibraryCS
         [助詞("を"), 助詞("", true)]
         public void 命令(PramInfo pram)
         {
-            MessageBox.Show(System.Convert.ToString(pram["に"]));
+            MessageBox.Show(System.Convert.ToString(pram["を"]));
         }
 
         public void SetTTSClass(TTSneoSupport ttsneo)
