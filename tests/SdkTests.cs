@@ -26,6 +26,8 @@ namespace TTSneo.Tests
 			Assert.Equal("TorsaVex.TTSLibraryCS.PluginClass",fromBytes.GetType().FullName);
 			Assert.Equal("TorsaVex.TTSLibraryCS.PluginClass",fromFile.GetType().FullName);
 			Assert.IsAssignableFrom<ITTSneoPlugin>(fromBytes);
+			// A name that is not the SDK's is left unresolved, not bound to the SDK.
+			Assert.Throws<FileNotFoundException>(()=>System.Reflection.Assembly.Load("NoSuchAssembly"));
 		}
 
 		[Fact]

@@ -25,8 +25,8 @@ namespace TTSneo.Plugin
 			bs=(byte[])a.ToArray(typeof(byte));
 
 			Assembly MyAssembly=ad.Load(bs);
-            // The handler is added on every call, so repeated loads into one domain stack
-            // duplicate handlers.
+            // One static handler serves every load; removing it first keeps a single copy in the domain.
+            ad.AssemblyResolve -= new ResolveEventHandler( MyResolver);
             ad.AssemblyResolve += new ResolveEventHandler( MyResolver);
 
 			return MyAssembly.CreateInstance(n);
@@ -46,11 +46,11 @@ namespace TTSneo.Plugin
 			return MyAssembly.CreateInstance(n);
 		}
 
-        private Assembly MyResolver(Object sender, ResolveEventArgs args) 
+        private static Assembly MyResolver(Object sender, ResolveEventArgs args) 
         {
-            // Every failed lookup in the domain resolves to this SDK assembly, whatever name was
-            // requested.
-            return this.GetType().Assembly; 
+            // Only a failed lookup of this SDK's own name resolves to this SDK assembly.
+            if(new AssemblyName(args.Name).Name!=typeof(Support).Assembly.GetName().Name) return null;
+            return typeof(Support).Assembly; 
         }
 	
 	}
