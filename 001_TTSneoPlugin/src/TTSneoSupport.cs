@@ -147,9 +147,9 @@ namespace TTSneo.Plugin
 			string[] jp2=prams2.Split(new char[1]{'\t'});
 
 			
-			// jp2 must have at least two fields: index 0 holds the value used for "を" and index 1
-			// holds the verb.
-			PramInfo pi=new PramInfo(jp2[1]);
+			// Index 0 of jp2 holds the value used for "を" and index 1 the verb; a one-field reply
+			// leaves the verb empty.
+			PramInfo pi=new PramInfo(jp2.Length>1?jp2[1]:"");
 			// When the host returns a single field, no particles are added and only the verb is
 			// set.
 			if(jp.Length>1)
