@@ -1,5 +1,5 @@
 /* A plain stand-in for the Windows networking API (mpr.dll), which cannot be had here: only the
- * WNetOpenEnum, WNetEnumResource and WNetCloseEnum that 004's ServerEnum calls.
+ * WNetOpenEnum, WNetEnumResource and WNetCloseEnum that TTSneo.netExtra's ServerEnum calls.
  * The network is read from the text file named by MPR_NETWORK, one share a line as
  * DOMAIN\SERVER\SHARE, and served as Windows lays it out: the top holds one network container,
  * which holds the domains (DOMAIN), each holding its servers (\\SERVER), each holding its disk
