@@ -166,22 +166,21 @@ namespace TTSneo.Plugin
 		}
 	
 
-		private string GetSetInfo(object Syurui,string Naiyou)
+		private string GetSetInfo(e_gsi Syurui,string Naiyou)
 		{
-			e_gsi value=(e_gsi)Syurui;
 			object op="";
 	
 			try
 			{
 				// The enum member name, not its number, is passed to the host's GetSetInfo, so
 				// renaming an e_gsi member changes what the host receives.
-				op=vb6.VBInvoke(VBSupport.e_VBProperty.GetSetInfo,BindingFlags.InvokeMethod,ttsclass,new object[2]{vb6.GetEnum(value),Naiyou});
+				op=vb6.VBInvoke(VBSupport.e_VBProperty.GetSetInfo,BindingFlags.InvokeMethod,ttsclass,new object[2]{vb6.GetEnum(Syurui),Naiyou});
 			}
 			catch(Exception er)
 			{
 				// Host failures are shown to the user and swallowed; the caller then gets an empty
 				// string instead of an exception.
-				MessageBox.Show("TTSneoPDK.NET"+er.Message,"TTSneoPDK.NET",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				MessageBox.Show(TTSneoPlugin.TITLE+er.Message,TTSneoPlugin.TITLE,MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Debug.Write(er.Message);
 			}
 			// A null host result becomes an empty string, so callers that split it always get at
@@ -194,7 +193,7 @@ namespace TTSneo.Plugin
 		{
 			// An empty or non-numeric host reply, including one left by a swallowed failure, makes
 			// int.Parse throw FormatException.
-			return int.Parse(GetSetInfo(Syurui,Naiyou).ToString());
+			return int.Parse(GetSetInfo(Syurui,Naiyou));
 		}
 	}
 }

@@ -35,11 +35,10 @@ namespace TTSneo.Plugin
 		{
 			set
 			{
-				Size src=value;
 				// Width and Height are set in two separate calls, so the host sees an intermediate
 				// size between them.
-				vb6.VBInvoke(VBSupport.e_VBProperty.Width,BindingFlags.SetProperty,vbobject,new object[1]{src.Width});
-				vb6.VBInvoke(VBSupport.e_VBProperty.Height,BindingFlags.SetProperty,vbobject,new object[1]{src.Height});
+				vb6.VBInvoke(VBSupport.e_VBProperty.Width,BindingFlags.SetProperty,vbobject,new object[1]{value.Width});
+				vb6.VBInvoke(VBSupport.e_VBProperty.Height,BindingFlags.SetProperty,vbobject,new object[1]{value.Height});
 			}
 			get
 			{
@@ -56,16 +55,15 @@ namespace TTSneo.Plugin
 		{
 			set
 			{
-				Point src=value;
 				// Left is set before Top, so the control briefly sits at the new X and the old Y.
-				vb6.VBInvoke(VBSupport.e_VBProperty.Left,BindingFlags.SetProperty,vbobject,new object[1]{src.X});
-				vb6.VBInvoke(VBSupport.e_VBProperty.Top,BindingFlags.SetProperty,vbobject,new object[1]{src.Y});
+				vb6.VBInvoke(VBSupport.e_VBProperty.Left,BindingFlags.SetProperty,vbobject,new object[1]{value.X});
+				vb6.VBInvoke(VBSupport.e_VBProperty.Top,BindingFlags.SetProperty,vbobject,new object[1]{value.Y});
 			}
 			get
 			{
-				int w=vb6.VBInvokeInt(VBSupport.e_VBProperty.Left,BindingFlags.GetProperty,vbobject,null);
-				int h=vb6.VBInvokeInt(VBSupport.e_VBProperty.Top,BindingFlags.GetProperty,vbobject,null);
-				return new Point(w,h);
+				int x=vb6.VBInvokeInt(VBSupport.e_VBProperty.Left,BindingFlags.GetProperty,vbobject,null);
+				int y=vb6.VBInvokeInt(VBSupport.e_VBProperty.Top,BindingFlags.GetProperty,vbobject,null);
+				return new Point(x,y);
 			}
 		}
 

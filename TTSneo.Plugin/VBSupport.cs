@@ -5,7 +5,7 @@ using System.Drawing;
 namespace TTSneo.Plugin
 {
 	/// <summary>
-	/// リフレクションを利用してVisutalBasic6のオブジェクトを操作する
+	/// リフレクションを利用してVisualBasic6のオブジェクトを操作する
 	/// </summary>
 	public sealed class VBSupport
 	{
@@ -30,24 +30,21 @@ namespace TTSneo.Plugin
 		/// <returns></returns>
 		public object VBInvoke(object name,BindingFlags invokeAttr,object target,object[] args)
 		{
-			string Enamename;
+			string membername;
 			// Any name that is not a string is cast to e_VBProperty, so passing another enum type
 			// throws InvalidCastException.
 			if(name.GetType()!=typeof(string))
 			{
-				Enamename=GetEnum((e_VBProperty)name);
+				membername=GetEnum((e_VBProperty)name);
 			}
 			else
 			{
-				Enamename=(string) name;
+				membername=(string) name;
 			}
 
-			Type val=target.GetType();
-			object op;
 			// Late binding on the runtime type allows COM objects from the host; the member must
 			// exist under exactly this name.
-			op= val.InvokeMember( Enamename,invokeAttr,null,target,args );
-			return op;
+			return target.GetType().InvokeMember( membername,invokeAttr,null,target,args );
 		}
 
 		/// <summary>
