@@ -27,9 +27,9 @@ namespace TTSneo.netExtra
                 string[] DomainList = new string[se.Count];
 
                 int cnt = 0;
-                foreach (string SharedName in se)
+                foreach (string DomainName in se)
                 {
-                    DomainList[cnt++] = SharedName;
+                    DomainList[cnt++] = DomainName;
                 }
 
                 return DomainList;
@@ -46,9 +46,9 @@ namespace TTSneo.netExtra
             string[] ServersList = new string[se.Count];
 
             int cnt = 0;
-            foreach (string SharedName in se)
+            foreach (string ServerName in se)
             {
-                 ServersList[cnt++] = SharedName;
+                 ServersList[cnt++] = ServerName;
             }
 
             return ServersList;

@@ -26,22 +26,22 @@ namespace TorsaVex.TTSControlVB
             [DebuggerNonUserCode]
             set
             {
-                DateRangeEventHandler value2 = new DateRangeEventHandler(MonthCalendar1_DateChanged);
+                DateRangeEventHandler handler = new DateRangeEventHandler(MonthCalendar1_DateChanged);
                 if (_MonthCalendar1 != null)
                 {
-                    _MonthCalendar1.DateChanged -= value2;
+                    _MonthCalendar1.DateChanged -= handler;
                 }
                 _MonthCalendar1 = value;
                 if (_MonthCalendar1 != null)
                 {
-                    _MonthCalendar1.DateChanged += value2;
+                    _MonthCalendar1.DateChanged += handler;
                 }
             }
         }
 
         public PluginClass()
         {
-            base.Load += Form1_Load;
+            base.Load += PluginClass_Load;
             InitializeComponent();
         }
 
@@ -73,7 +73,7 @@ namespace TorsaVex.TTSControlVB
             base.ResumeLayout(false);
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void PluginClass_Load(object sender, EventArgs e)
         {
         }
 
